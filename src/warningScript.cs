@@ -19,7 +19,7 @@ public class WarningScript : MonoBehaviour {
 		// 1080x1920.
 		GetComponent<RectTransform> ().sizeDelta = new Vector2(Mathf.Ceil(Screen.width/(Screen.height/1920f)), Mathf.Ceil(Screen.height/(Screen.height/1920f)));
 	}
-	public void WEnabled (int FSize, bool IsCalledDif)
+	public void WEnabled (int FSize, bool IsCalledDif = false)
 	{
 		warner=transform.GetChild(0).gameObject;
 		warningtext.GetComponent<Text> ().fontSize = FSize;
