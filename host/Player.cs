@@ -31,10 +31,12 @@ public static class Player
 		if (g == null)
 			return false;
 		Engine.Press(ScreenPoint(g));
-		foreach (IPointerDownHandler h in g.GetComponents<IPointerDownHandler>())
-			h.OnPointerDown(new PointerEventData());
-		g.GetComponent<Button>()?.onClick.Invoke();
-		Engine.Step();
+		Engine.Step(() =>
+		{
+			foreach (IPointerDownHandler h in g.GetComponents<IPointerDownHandler>())
+				h.OnPointerDown(new PointerEventData());
+			g.GetComponent<Button>()?.onClick.Invoke();
+		});
 		Engine.Release();
 		Engine.Step();
 		return true;

@@ -41,7 +41,7 @@ public static class Program
 				else if (words[0] == "wait")
 					Player.Wait(int.Parse(arg ?? "1"));
 				else if (words[0] == "type")
-					Player.Type(arg ?? "");
+					Player.Type(arg);
 				else if (words[0] == "focus")
 					Player.Focus();
 				else if (words[0] == "back")

@@ -97,7 +97,7 @@ public static class Scenes
 
 	static GameObject Mover(string name, string tag, GameObject[] sides, Sprite alternative = null)
 	{
-		var p = Piece(name, tag, 160, typeof(mover));
+		var p = Piece(name, tag, 280, typeof(mover));
 		var m = p.GetComponent<mover>();
 		m.v_l = sides;
 		m.open1 = m.catchme1 = alternative;
@@ -115,10 +115,10 @@ public static class Scenes
 		for (int i = 0; i < 4; i++)
 			sides[i] = Mover(sideNames[i], "circles", sides);
 		var explosion = Engine.Prefab("explosion", typeof(ParticleSystem), typeof(explosionScript));
-		var bomb = Piece("bomb", "others", 160, typeof(bombscript));
+		var bomb = Piece("bomb", "others", 280, typeof(bombscript));
 		bomb.GetComponent<bombscript>().explosion = explosion;
-		var rball = Piece("Rball", "others", 160, typeof(RballScript));
-		rball.GetComponent<RballScript>().Rball1 = new Sprite("Rball1", 160, 160);
+		var rball = Piece("Rball", "others", 280, typeof(RballScript));
+		rball.GetComponent<RballScript>().Rball1 = new Sprite("Rball1", 280, 280);
 		var tutorial = Engine.Prefab("tutorial", typeof(RectTransform), typeof(tutorialScript));
 		tutorial.GetComponent<tutorialScript>().ClickSound = Clip("click");
 		UI("blackArea", tutorial, 0, 0, typeof(Image));
@@ -188,9 +188,9 @@ public static class Scenes
 		c.sb = sides;
 		c.rb = new[] { Mover("number1", "circles", sides), Mover("number2", "circles", sides) };
 		c.bomb = bomb;
-		c.ob_reverse = Piece("ob_reverse", "others", 160, typeof(reverserScript));
-		c.v_catchme = Mover("catchme", "catchme", sides, new Sprite("catchme1", 160, 160));
-		c.v_open = Mover("open", "others", sides, new Sprite("open1", 160, 160));
+		c.ob_reverse = Piece("ob_reverse", "others", 280, typeof(reverserScript));
+		c.v_catchme = Mover("catchme", "catchme", sides, new Sprite("catchme1", 280, 280));
+		c.v_open = Mover("open", "others", sides, new Sprite("open1", 280, 280));
 		c.Rball = rball;
 		c.objcanvas = canvas;
 		c.LBoards = board;

@@ -63,20 +63,4 @@ public abstract class GameTest : IDisposable
 		Assert.True(Player.Tap("LEVEL"));
 		Player.Wait(2);
 	}
-
-	/// <summary>Plays side balls right until the game-over screen shows: swipes the ones that must go
-	/// left or right, lets the others pass.</summary>
-	protected static void PlayToTheEnd(int maxSteps = 20000)
-	{
-		for (int i = 0; i < maxSteps && Player.Find("gov/CurrentLevel") == null && Player.Find("gov/panel") == null; i++)
-		{
-			mover ball = Pieces("circles").Select(c => c.GetComponent<mover>())
-				.FirstOrDefault(m => m != null && m.GetComponent<BoxCollider2D>() != null && Math.Abs(m.transform.position.y) < 500 && (m.LeftCheck() || m.RightCheck()));
-			if (ball != null)
-				Player.Swipe(ball.gameObject, ball.LeftCheck() ? "left" : "right");
-			else
-				Engine.Step();
-		}
-		Assert.Empty(Engine.Errors);
-	}
 }
