@@ -65,7 +65,7 @@ namespace UnityEngine
 		{
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (f.IsPublic || t.Assembly == typeof(Object).Assembly || f.IsDefined(typeof(SerializeField)))
+					if (f.IsPublic || t.Assembly == typeof(Object).Assembly)
 						f.SetValue(to, Remap(f.GetValue(from), map));
 		}
 
@@ -104,9 +104,6 @@ namespace UnityEngine
 				go.transform.root.gameObject.persistent = true;
 		}
 	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 
 	public sealed class GameObject : Object
 	{

@@ -198,7 +198,6 @@ namespace UnityEngine
 	{
 		public float duration = 1;
 		float speed;
-		int emitted;
 		double playedAt = -1;
 
 		public struct MainModule
@@ -211,7 +210,7 @@ namespace UnityEngine
 		public MainModule main => new MainModule(this);
 		public bool isEmitting => playedAt >= 0 && Time.now < playedAt + duration;
 		public void Play() => playedAt = Time.now;
-		public void Emit(int count) => emitted += count;
+		public void Emit(int count) { } // no renderer: nothing to draw
 	}
 
 	public enum TouchScreenKeyboardType { Default, NumberPad }
