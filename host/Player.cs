@@ -86,7 +86,7 @@ public static class Player
 		Engine.Step();
 	}
 
-	/// <summary>The active objects, indented under their parents, with position and text.</summary>
+	/// <summary>The active objects, indented under their parents, with position, text and UI sprite.</summary>
 	public static string Show()
 	{
 		var s = new StringBuilder();
@@ -102,6 +102,9 @@ public static class Player
 		Text text = g.GetComponent<Text>();
 		if (text != null && text.text != "")
 			s.Append(" \"").Append(Regex.Replace(text.text, "<[^>]*>", "").Replace("\n", " | ")).Append('"');
+		Image image = g.GetComponent<Image>();
+		if (image != null && image.sprite != null)
+			s.Append(" [").Append(image.sprite.name).Append(']');
 		s.AppendLine();
 		for (int i = 0; i < g.transform.childCount; i++)
 			if (g.transform.GetChild(i).gameObject.activeSelf)
