@@ -39,7 +39,7 @@ public class CameraScript : MonoBehaviour
         }
     }
 
-    void FixedUpdate()
+    void Update()
     {
 
         if (Input.GetKeyDown(KeyCode.Escape))

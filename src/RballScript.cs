@@ -14,8 +14,13 @@ public class RballScript : MonoBehaviour {
 	Vector2 pos_rc;
 	RaycastHit2D hit_rc;
 	bool rc_rvalue;
+	// The button at the last physics step, so that a press is seen once whatever the frame rate.
+	bool held;
 
 	public ControllerScript ConScript;
+	void Awake () {
+		held = Input.GetMouseButton (0);
+	}
 	// Use this for initialization
 	void Start () {
 		Controller = ControllerScript.CONTROLLER;
@@ -31,7 +36,9 @@ public class RballScript : MonoBehaviour {
 
 	void FixedUpdate () {
 		// A tap destroys the ball and calls UpDown, just as when it leaves the screen.
-		if (Raycasting () && Input.GetMouseButtonDown (0)) {
+		bool pressed = Input.GetMouseButton (0) && !held;
+		held = Input.GetMouseButton (0);
+		if (Raycasting () && pressed) {
 			Destroy (gameObject);
 			Destroyed ();
 			ConScript.UpDown ();

@@ -8,6 +8,11 @@ public class bombscript : MonoBehaviour {
 	public GameObject explosion;
 
 	private float BombScale;
+	bool held;//the button at the last physics step, so a press is seen once whatever the frame rate
+
+	void Awake () {
+		held = Input.GetMouseButton (0);
+	}
 
 	void Start () {
 		transform.localScale = new Vector2 (ControllerScript.SCALE, ControllerScript.SCALE);
@@ -18,7 +23,9 @@ public class bombscript : MonoBehaviour {
 
 	void FixedUpdate () {
 		// A tap blows it up; the explosion then takes a life.
-		if (Input.GetMouseButtonDown (0) && Raycasting ()) {
+		bool pressed = Input.GetMouseButton (0) && !held;
+		held = Input.GetMouseButton (0);
+		if (pressed && Raycasting ()) {
 			Instantiate (explosion, transform.position, Quaternion.identity);
 			Leave ();
 			return;
@@ -36,6 +43,7 @@ public class bombscript : MonoBehaviour {
 	void Leave()
 	{
 		Destroy (gameObject);
+		enabled = false;//no second count in a later physics step of this frame
 		ControllerScript.remain--;
 	}
 }

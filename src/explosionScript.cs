@@ -21,6 +21,7 @@ public class explosionScript : MonoBehaviour {
 		// effect.
 		if (par.isEmitting == false) {
                 Destroy(this.gameObject);
+                enabled = false;
                 ControllerScript.v_life--;
             }
 	}

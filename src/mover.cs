@@ -13,6 +13,9 @@ public class mover : MonoBehaviour {
 	public GameObject controller;
 	public GameObject circle;
 	bool clicked;
+	// The button at the last physics step, so that a press or release is seen once whatever the
+	// frame rate.
+	bool held;
 	public float sc1, sc10th;
 
 	public string type;
@@ -42,6 +45,7 @@ public class mover : MonoBehaviour {
 
 	private void Awake() {
 		sound = GetComponent<AudioSource> ();
+		held = Input.GetMouseButton (0);
 		// Swipe target is a quarter of the layout width left or right of centre;
 		// moveright/moveleft finish once x passes it.
 		MOVPOSLEFT = ControllerScript.LOCAL_WIDTH / 4f;
@@ -94,12 +98,14 @@ public class mover : MonoBehaviour {
 			}
 		}
 		// Releasing the button clears clicked so the next press can start a new swipe.
-		if (Input.GetMouseButtonUp (0)) {
+		bool pressed = Input.GetMouseButton (0) && !held, released = held && !Input.GetMouseButton (0);
+		held = Input.GetMouseButton (0);
+		if (released) {
 			clicked = false;
 		}
 		typetomove (type);
 
-		if (Input.GetMouseButtonDown (0) && Raycasting()) {
+		if (pressed && Raycasting()) {
 			// In these modes number1 is tapped correctly only at or above the centre and other
 			// pieces only at or below it (MAXPOSITION is 0); tapping on the wrong side counts as
 			// wrong.
@@ -509,6 +515,8 @@ public class mover : MonoBehaviour {
 	void Destroyed()
 	{
 		ControllerScript.remain--;
+		// The object goes at the end of the frame; no later physics step may count it again.
+		enabled = false;
 	}
 
 	/// <summary>

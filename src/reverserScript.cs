@@ -8,7 +8,12 @@ public class reverserScript : MonoBehaviour {
 	public GameObject v_white, v_black;//the parts it swaps; in l5 the ovals of its own half
 
 	private float RevScale;
+	bool held;//the button at the last physics step, so a press is seen once whatever the frame rate
 	public ControllerScript ConScript;
+
+	void Awake () {
+		held = Input.GetMouseButton (0);
+	}
 
 	void Start () {
 		ConScript = ControllerScript.CONTROLLER.GetComponent<ControllerScript> ();
@@ -19,7 +24,9 @@ public class reverserScript : MonoBehaviour {
 
 	void FixedUpdate () {
 		// Tapping it or letting it leave swaps the sides alike.
-		if (Input.GetMouseButtonDown (0) && Raycasting ()) {
+		bool pressed = Input.GetMouseButton (0) && !held;
+		held = Input.GetMouseButton (0);
+		if (pressed && Raycasting ()) {
 			Reverse ();
 			return;
 		}
@@ -37,6 +44,7 @@ public class reverserScript : MonoBehaviour {
 	{
 		ConScript.ChangePosition (v_white, v_black);
 		Destroy (gameObject);
+		enabled = false;//no second swap in a later physics step of this frame
 		ControllerScript.remain--;
 		//next pair, as after a swipe
 		if (ControllerScript.typecopy == "l5")

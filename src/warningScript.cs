@@ -22,7 +22,8 @@ public class WarningScript : MonoBehaviour {
 	public void WEnabled (int FSize, bool IsCalledDif = false)
 	{
 		warner=transform.GetChild(0).gameObject;
-		warningtext.GetComponent<Text> ().fontSize = FSize;
+		// The box is sized for the font size shown, 52 when called from elsewhere.
+		warningtext.GetComponent<Text> ().fontSize = IsCalledDif ? 52 : FSize;
 		warningtext.GetComponent<Text> ().text = mytext;
 		if (warningtext.GetComponent<Text> ().preferredWidth >= 640) {
 			widthofrect = 640;

@@ -203,6 +203,41 @@ public class RuleTests : GameTest
 		Assert.Equal(!tap, Failed(200));
 	}
 
+	// At 60 frames a second over 50 physics steps some frames run none, and a slow frame several: a tap
+	// or a piece leaving the screen still counts once.
+	[Theory]
+	[InlineData("catchme", true, 0)]
+	[InlineData("catchme", true, 2)]
+	[InlineData("Rball", true, 0)]
+	[InlineData("Rball", true, 2)]
+	[InlineData("bomb", true, 2)]
+	[InlineData("beyazsag", false, 2)]
+	[InlineData("bomb", false, 2)]
+	[InlineData("ob_reverse", false, 2)]
+	public void APieceCountsOnceInAFrameWithNoOrSeveralPhysicsSteps(string piece, bool tap, int physicsSteps)
+	{
+		ControllerScript c = Empty("l1");
+		int remain = ControllerScript.remain;
+		GameObject prefab = piece == "catchme" ? c.v_catchme : piece == "Rball" ? c.Rball : piece == "bomb" ? c.bomb : piece == "ob_reverse" ? c.ob_reverse : c.sb[0];
+		GameObject g = Place(prefab, tap ? 200 : -2000, 1);
+		if (tap)
+		{
+			Engine.Press(Camera.main.WorldToScreenPoint(g.transform.position));
+			Engine.Step(null, physicsSteps);
+			Engine.Step(); // the finger is still down
+			Engine.Release();
+		}
+		else
+			Engine.Step(null, physicsSteps);
+		Engine.Step();
+		Assert.Equal(remain - 1, ControllerScript.remain);
+		if (piece == "Rball")
+			Assert.Equal("l2", ControllerScript.type); // turned once, not back
+		while (Player.Find("explosion(Clone)") != null)
+			Engine.Step(null, physicsSteps);
+		Assert.Equal(1, ControllerScript.v_life); // the controller took the life lost and reset it
+	}
+
 	[Fact]
 	public void ATappedOpenBecomesAnotherPieceInItsPlace()
 	{

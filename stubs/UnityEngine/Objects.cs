@@ -169,7 +169,10 @@ namespace UnityEngine
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 	}
 
-	public class Behaviour : Component { }
+	public class Behaviour : Component
+	{
+		public bool enabled { get; set; } = true;
+	}
 
 	public class Coroutine { }
 
