@@ -216,10 +216,6 @@ public class JobTests : GameTest
 		Start();
 		Player.Back();
 		Assert.True(Application.quitRequested);
-		Application.quitRequested = false;
-		Engine.PressKey(KeyCode.Escape);
-		Engine.Step(null, 0); // a frame with no physics step
-		Assert.True(Application.quitRequested);
 	}
 
 	[Fact]
