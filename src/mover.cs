@@ -75,8 +75,8 @@ public class mover : MonoBehaviour {
 			{
 				// Trigger callbacks between two circles need a Rigidbody2D on at least one of
 				// them; kinematic keeps physics from moving it.
-				Rigidbody2D myO = gameObject.AddComponent<Rigidbody2D> ();
-				myO.isKinematic = true;
+				Rigidbody2D body = gameObject.AddComponent<Rigidbody2D> ();
+				body.isKinematic = true;
 			}
 		}
 		// Half the screen height plus half the sprite height, so the piece counts as off-screen
@@ -168,13 +168,13 @@ public class mover : MonoBehaviour {
 					// The swipe must travel 100 scaled units from the press point, capped at 45%
 					// of the layout width so it can be reached on screen. Example: LOCAL_WIDTH
 					// 1080 gives a cap of 486.
-					float temp = Camera.main.ScreenToWorldPoint (Input.mousePosition).x + 100*LOCSCALE;
-					float temp2 = Camera.main.ScreenToWorldPoint (Input.mousePosition).x - 100*LOCSCALE;
-					float temp3 = Camera.main.ScreenToWorldPoint (Input.mousePosition).y + 100*LOCSCALE;
-					float a = ControllerScript.LOCAL_WIDTH * 0.45f;
-					TargetPosRight = (temp < a) ? temp : a;
-					TargetPosLeft = (temp2 > -1 *  a) ? temp2 : -1*a; 
-					TargetPosUp = temp3;
+					float right = Camera.main.ScreenToWorldPoint (Input.mousePosition).x + SLIDEDISTANCE*LOCSCALE;
+					float left = Camera.main.ScreenToWorldPoint (Input.mousePosition).x - SLIDEDISTANCE*LOCSCALE;
+					float up = Camera.main.ScreenToWorldPoint (Input.mousePosition).y + SLIDEDISTANCE*LOCSCALE;
+					float cap = ControllerScript.LOCAL_WIDTH * 0.45f;
+					TargetPosRight = (right < cap) ? right : cap;
+					TargetPosLeft = (left > -1 *  cap) ? left : -1*cap; 
+					TargetPosUp = up;
 				} 
 			}
 		}
@@ -333,11 +333,11 @@ public class mover : MonoBehaviour {
 		}
 	}
 
-	private void typetomove(string a)
+	private void typetomove(string CurType)
 	{
 		if (ControllerScript.typecopy == "l0") 
 		{
-			if (a == "l2") {
+			if (CurType == "l2") {
 				// Leaving the screen is a miss only for pieces that had to be touched; others just
 				// vanish and decrement remain.
 				if (transform.position.y >= MAXPOSSCREEN) {
@@ -350,7 +350,7 @@ public class mover : MonoBehaviour {
 					}
 				}
 			}
-			else if (a == "l1") {
+			else if (CurType == "l1") {
 				if (transform.position.y <= -1*MAXPOSSCREEN) {
 					if (CheckShouldBeTouched ()) {
 						RemoveThis ();
@@ -364,14 +364,14 @@ public class mover : MonoBehaviour {
 
 			if (gameObject.tag == "circles") 
 			{
-				if (a == "l1") 
+				if (CurType == "l1") 
 				{
 					if ( (transform.position.y < LZERODESTROYPOS) && !CheckShouldBeTouched ()) 
 					{
 						Destroy (gameObject);
 						Destroyed ();
 					}
-				} else if (a == "l2") 
+				} else if (CurType == "l2") 
 				{
 					if ( (transform.position.y > -1*LZERODESTROYPOS) && !CheckShouldBeTouched ()) 
 					{
@@ -382,7 +382,7 @@ public class mover : MonoBehaviour {
 			}
 		}
 		else {
-			if (a == "l2") {
+			if (CurType == "l2") {
 				if (transform.position.y >= MAXPOSSCREEN) {
 					if (CheckShouldBeTouched ()) {
 						RemoveThis ();
@@ -398,7 +398,7 @@ public class mover : MonoBehaviour {
 					}
 				}
 			}
-			else if (a == "l1") {
+			else if (CurType == "l1") {
 				if (transform.position.y <= -1*MAXPOSSCREEN) {
 					if (CheckShouldBeTouched ()) {
 						RemoveThis ();
@@ -413,7 +413,7 @@ public class mover : MonoBehaviour {
 					}
 				}
 			}
-		else if (a == "l3") {
+		else if (CurType == "l3") {
 				if (gameObject.name == "number1(Clone)") {
 					// number1 dropping below the centre and number2 rising above it before being
 					// tapped is wrong.
@@ -423,7 +423,7 @@ public class mover : MonoBehaviour {
 				} else if (transform.position.y <= -1 * MAXPOSSCREEN) {
 					RemoveThis ();
 				}
-			} else if (a == "l4") {
+			} else if (CurType == "l4") {
 				if (gameObject.name == "number2(Clone)") {
 					if (transform.position.y > -1 * MAXPOSITION) {
 						RemoveThis ();
@@ -431,7 +431,7 @@ public class mover : MonoBehaviour {
 				} else if (transform.position.y >= MAXPOSSCREEN) {
 					RemoveThis ();
 				}
-			} else if (a == "L6") {
+			} else if (CurType == "L6") {
 				if (gameObject.name == "number1(Clone)") {
 					if (transform.position.y < MAXPOSITION) {
 						RemoveThis ();
@@ -439,7 +439,7 @@ public class mover : MonoBehaviour {
 				} else if (transform.position.y <= -1 * MAXPOSSCREEN) {
 					RemoveThis ();
 				}
-			} else if (a == "L7") {
+			} else if (CurType == "L7") {
 				if (gameObject.name == "number2(Clone)") {
 					if (transform.position.y > -1 * MAXPOSITION) {
 						RemoveThis ();
@@ -450,29 +450,29 @@ public class mover : MonoBehaviour {
 			}
 		}
 	}
-	private void lastonecontrol(GameObject arg1)
+	private void lastonecontrol(GameObject spawned)
 	{
-		if (arg1.tag == "circles") {
-			arg1.GetComponent<mover> ().direction = direction;
-			arg1.GetComponent<mover> ().type = type;
-			arg1.GetComponent<mover> ().v_rightpos = ControllerScript.v_newpos;
+		if (spawned.tag == "circles") {
+			spawned.GetComponent<mover> ().direction = direction;
+			spawned.GetComponent<mover> ().type = type;
+			spawned.GetComponent<mover> ().v_rightpos = ControllerScript.v_newpos;
 		}
-		else if(arg1.name == "bomb(Clone)")
+		else if(spawned.name == "bomb(Clone)")
 		{
-			arg1.GetComponent<bombscript> ().direction = direction;
-			arg1.GetComponent<bombscript> ().type = type;
+			spawned.GetComponent<bombscript> ().direction = direction;
+			spawned.GetComponent<bombscript> ().type = type;
 		}
-		else if(arg1.name == "ob_reverse(Clone)")
+		else if(spawned.name == "ob_reverse(Clone)")
 		{
-			arg1.GetComponent<reverserScript> ().direction = direction;
-			arg1.GetComponent<reverserScript> ().type = type;
-			arg1.GetComponent<reverserScript> ().v_white = controller.GetComponent<ControllerScript> ().v_white;
-			arg1.GetComponent<reverserScript> ().v_black = controller.GetComponent<ControllerScript> ().v_black;
+			spawned.GetComponent<reverserScript> ().direction = direction;
+			spawned.GetComponent<reverserScript> ().type = type;
+			spawned.GetComponent<reverserScript> ().v_white = controller.GetComponent<ControllerScript> ().v_white;
+			spawned.GetComponent<reverserScript> ().v_black = controller.GetComponent<ControllerScript> ().v_black;
 		}
-		else if(arg1.name == "catchme(Clone)")
+		else if(spawned.name == "catchme(Clone)")
 		{
-			arg1.GetComponent<mover> ().direction = direction;
-			arg1.GetComponent<mover> ().type = type;
+			spawned.GetComponent<mover> ().direction = direction;
+			spawned.GetComponent<mover> ().type = type;
 		}
 	}
 	/// <summary>
