@@ -115,8 +115,8 @@ public class ControllerScript : MonoBehaviour {
 			objcanvas.transform.GetChild (1).gameObject.SetActive (true);
 			gameover.transform.GetChild (0).GetChild (0).gameObject.SetActive (true);
 			gameover.transform.GetChild (0).GetChild (1).gameObject.SetActive (true);
-			v_white = Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
-			v_black = Instantiate (blackpart, new Vector3 (Mathf.Ceil (((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
+			v_white = Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / 4)), 0, 10), Quaternion.identity);
+			v_black = Instantiate (blackpart, new Vector3 (Mathf.Ceil (((float)Screen.width / 4)), 0, 10), Quaternion.identity);
 
 			Invoke("HighScoreController", .25f);//wait to make sure all inic are done
 		}
@@ -410,8 +410,8 @@ public class ControllerScript : MonoBehaviour {
 			v_newpos = 0;//generate balls on the white side
 
 			DestroyColored ();
-			v_white = Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
-			v_black = Instantiate (blackpart, new Vector3 (Mathf.Ceil (((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
+			v_white = Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / 4)), 0, 10), Quaternion.identity);
+			v_black = Instantiate (blackpart, new Vector3 (Mathf.Ceil (((float)Screen.width / 4)), 0, 10), Quaternion.identity);
 		}
 
 		//Code Project
@@ -501,8 +501,8 @@ public class ControllerScript : MonoBehaviour {
 			firstload = 1;
 			v_newpos = 0;
 			DestroyColored ();
-			v_white = Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
-			v_black = Instantiate (blackpart, new Vector3 (Mathf.Ceil (((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
+			v_white = Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / 4)), 0, 10), Quaternion.identity);
+			v_black = Instantiate (blackpart, new Vector3 (Mathf.Ceil (((float)Screen.width / 4)), 0, 10), Quaternion.identity);
 		}
 		direction = 1;
 		type = "l1";
@@ -537,8 +537,8 @@ public class ControllerScript : MonoBehaviour {
 			firstload = 1;
 			v_newpos = 0;
 			DestroyColored ();
-			v_white = Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
-			v_black = Instantiate (blackpart, new Vector3 (Mathf.Ceil (((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
+			v_white = Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / 4)), 0, 10), Quaternion.identity);
+			v_black = Instantiate (blackpart, new Vector3 (Mathf.Ceil (((float)Screen.width / 4)), 0, 10), Quaternion.identity);
 		}
 		direction = -1;
 		type = "l2";
@@ -568,7 +568,7 @@ public class ControllerScript : MonoBehaviour {
 	{
 		// The spawn row sits half a ball height above the top edge; L4 and L7 use the mirrored row
 		// below the bottom edge.
-		circlesy = (Screen.height /2) + (float) ((rb[0].GetComponent<SpriteRenderer>().sprite.rect.height / 2) * SCALE);//get it from prefab
+		circlesy = (Screen.height /2) + ((rb[0].GetComponent<SpriteRenderer>().sprite.rect.height / 2) * SCALE);//get it from prefab
 
 		direction = 1;
 		type = "l3";
@@ -582,8 +582,8 @@ public class ControllerScript : MonoBehaviour {
 			firstload = 1;
 			DestroyColored ();
 
-			Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
-			Instantiate (whitepart, new Vector3 (Mathf.Ceil (((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
+			Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / 4)), 0, 10), Quaternion.identity);
+			Instantiate (whitepart, new Vector3 (Mathf.Ceil (((float)Screen.width / 4)), 0, 10), Quaternion.identity);
 			Instantiate (bar, new Vector3 (0, 0, 9), Quaternion.identity);
 		}
 
@@ -608,7 +608,7 @@ public class ControllerScript : MonoBehaviour {
 	}
 	public void l4()//left to right
 	{
-		circlesy = -1 * ((Screen.height /2) + (float) ((rb[0].GetComponent<SpriteRenderer>().sprite.rect.height / 2) * SCALE));//get it from prefab
+		circlesy = -1 * ((Screen.height /2) + ((rb[0].GetComponent<SpriteRenderer>().sprite.rect.height / 2) * SCALE));//get it from prefab
 
 		direction = -1;
 		type = "l4";
@@ -620,8 +620,8 @@ public class ControllerScript : MonoBehaviour {
 			DestroyColored ();
 			firstload = 1;
 
-			Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
-			Instantiate (whitepart, new Vector3 (Mathf.Ceil (((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
+			Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / 4)), 0, 10), Quaternion.identity);
+			Instantiate (whitepart, new Vector3 (Mathf.Ceil (((float)Screen.width / 4)), 0, 10), Quaternion.identity);
 			Instantiate (bar, new Vector3 (0, 0, 9), Quaternion.identity);//for odd balls
 		}
 
@@ -652,11 +652,11 @@ public class ControllerScript : MonoBehaviour {
 			firstload = 1;
 			DestroyColored ();
 			//Ovals
-			v_topleft=Instantiate(whitepart, new Vector3 (0-(Mathf.Ceil ((float)Screen.width / (float)4)),(Screen.height / 2),10), Quaternion.identity);
-			v_topright=Instantiate(blackpart,new Vector3( (Mathf.Ceil ((float)Screen.width / (float)4)),(Screen.height / 2),10),Quaternion.identity);
+			v_topleft=Instantiate(whitepart, new Vector3 (0-(Mathf.Ceil ((float)Screen.width / 4)),(Screen.height / 2),10), Quaternion.identity);
+			v_topright=Instantiate(blackpart,new Vector3( (Mathf.Ceil ((float)Screen.width / 4)),(Screen.height / 2),10),Quaternion.identity);
 
-			v_bottomleft=Instantiate(blackpart, new Vector3(0-(Mathf.Ceil ((float)Screen.width / (float)4)),-(Screen.height / 2),10), Quaternion.identity);
-			v_bottomright=Instantiate(whitepart, new Vector3(Mathf.Ceil ((float)Screen.width / (float)4),-(Screen.height / 2),10), Quaternion.identity);
+			v_bottomleft=Instantiate(blackpart, new Vector3(0-(Mathf.Ceil ((float)Screen.width / 4)),-(Screen.height / 2),10), Quaternion.identity);
+			v_bottomright=Instantiate(whitepart, new Vector3(Mathf.Ceil ((float)Screen.width / 4),-(Screen.height / 2),10), Quaternion.identity);
 			//Bar
 			Instantiate(bar,new Vector3(0,0,9),Quaternion.identity);
 			//Circles
@@ -699,7 +699,7 @@ public class ControllerScript : MonoBehaviour {
 	}
 	public void L6()
 	{
-		circlesy = (Screen.height /2) + (float) ((rb[0].GetComponent<SpriteRenderer>().sprite.rect.height / 2) * SCALE);//get it from prefab
+		circlesy = (Screen.height /2) + ((rb[0].GetComponent<SpriteRenderer>().sprite.rect.height / 2) * SCALE);//get it from prefab
 
 		direction = 1;
 		type = "L6";
@@ -713,8 +713,8 @@ public class ControllerScript : MonoBehaviour {
 			DestroyColored ();
 			firstload = 1;
 
-			Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
-			Instantiate (whitepart, new Vector3 (Mathf.Ceil (((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
+			Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / 4)), 0, 10), Quaternion.identity);
+			Instantiate (whitepart, new Vector3 (Mathf.Ceil (((float)Screen.width / 4)), 0, 10), Quaternion.identity);
 			Instantiate (bar, new Vector3 (0, 0, 9), Quaternion.identity);
 		}
 
@@ -733,7 +733,7 @@ public class ControllerScript : MonoBehaviour {
 	}
 	public void L7()
 	{
-		circlesy = -1 * ((Screen.height /2) + (float) ((rb[0].GetComponent<SpriteRenderer>().sprite.rect.height / 2) * SCALE));//get it from prefab
+		circlesy = -1 * ((Screen.height /2) + ((rb[0].GetComponent<SpriteRenderer>().sprite.rect.height / 2) * SCALE));//get it from prefab
 
 		direction = -1;
 		type = "L7";
@@ -747,8 +747,8 @@ public class ControllerScript : MonoBehaviour {
 			DestroyColored ();
 			firstload = 1;
 
-			Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
-			Instantiate (whitepart, new Vector3 (Mathf.Ceil (((float)Screen.width / (float)4)), 0, 10), Quaternion.identity);
+			Instantiate (whitepart, new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / 4)), 0, 10), Quaternion.identity);
+			Instantiate (whitepart, new Vector3 (Mathf.Ceil (((float)Screen.width / 4)), 0, 10), Quaternion.identity);
 			Instantiate (bar, new Vector3 (0, 0, 9), Quaternion.identity);//for odd balls
 		}
 
@@ -948,12 +948,12 @@ public class ControllerScript : MonoBehaviour {
 			//v_newpos used because of l3, l4, l5; tells these functions where the center white is..until now l3,l4...didn't care about color of middle
 			if (obj1.transform.position.x < 0) {//meaning that the touched distro is the left one
 				v_newpos = 1;
-				obj1.transform.position = new Vector3 (Mathf.Ceil (((float)Screen.width / (float)4)), obj2.transform.position.y, obj2.transform.position.z);
-				obj2.transform.position = new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / (float)4)), obj2.transform.position.y, obj2.transform.position.z);
+				obj1.transform.position = new Vector3 (Mathf.Ceil (((float)Screen.width / 4)), obj2.transform.position.y, obj2.transform.position.z);
+				obj2.transform.position = new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / 4)), obj2.transform.position.y, obj2.transform.position.z);
 			} else {
 				v_newpos = 0;
-				obj1.transform.position = new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / (float)4)), obj2.transform.position.y, obj2.transform.position.z);
-				obj2.transform.position = new Vector3 (Mathf.Ceil (((float)Screen.width / (float)4)), obj1.transform.position.y, obj1.transform.position.z);
+				obj1.transform.position = new Vector3 (0 - (Mathf.Ceil ((float)Screen.width / 4)), obj2.transform.position.y, obj2.transform.position.z);
+				obj2.transform.position = new Vector3 (Mathf.Ceil (((float)Screen.width / 4)), obj1.transform.position.y, obj1.transform.position.z);
 			}
 
 			obj1.GetComponent<ColorScript>().Coloring ();
@@ -1146,7 +1146,7 @@ public class ControllerScript : MonoBehaviour {
 		// Chance list must already be cumulative (running totals); the last entry is the total
 		// weight. Example: weights {16,2,1} become {16,18,19}, so a roll in 0..19 picks index 0
 		// when <=16, 1 when in (16,18], 2 when in (18,19]. An empty list throws here.
-		float random = Random.Range (0f, (float)chance_pbc [chance_pbc.Count - 1]);
+		float random = Random.Range (0f, chance_pbc [chance_pbc.Count - 1]);
 		// Only the first nums_pbc entries are checked; if nothing matches, index 0 is returned.
 		for (int j = 0; j < nums_pbc; j++) {
 			if (j == 0) {

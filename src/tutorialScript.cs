@@ -9,8 +9,8 @@ public class tutorialScript : MonoBehaviour {
 	void Awake() {
 		// Scaled by Screen.height/1920. Each panel's size is divided by rs so it covers half the
 		// screen. At 960 high, rs is 0.5 and the panel width is Screen.width.
-		float rs = ((float)Screen.height / 1920f);
-		transform.localScale = new Vector3 (((float)Screen.height / 1920f), ((float)Screen.height / 1920f), 1f);
+		float rs = (Screen.height / 1920f);
+		transform.localScale = new Vector3 ((Screen.height / 1920f), (Screen.height / 1920f), 1f);
 		for (int i = 0; i < 2; i++) {
 			Vector3 pos = transform.GetChild (i).GetComponent<RectTransform> ().position;
 			transform.GetChild (i).GetComponent<RectTransform> ().sizeDelta=new Vector2((Screen.width/(2f*rs)), (Screen.height/(rs)));
