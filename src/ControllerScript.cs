@@ -450,7 +450,6 @@ public class ControllerScript : MonoBehaviour {
 
 			//Prepare A List
 			Pass_List.Clear ();
-			int lgth = allowedcode.Length;
 			// The weights follow the order of allowedcode, so they line up with the list
 			// AllowedObjects builds from the same code. Any other character gets no weight.
 			for (int i = 0; i < allowedcode.Length; i++) {//Fill List
@@ -1302,8 +1301,7 @@ public class ControllerScript : MonoBehaviour {
 		}
 	}
 	public int RandomPick(int[] numbers){
-		int temporary = numbers[Random.Range(0,numbers.Length)];
-		return temporary;
+		return numbers[Random.Range(0,numbers.Length)];
 	}
 	//becomes the last function called when tutorial level is done...a temporary destroyer script is destroyed
 	public void DestroyTutorial(GameObject tutorialObject){

@@ -71,8 +71,7 @@ public class ShareScript : MonoBehaviour, IPointerDownHandler {
 
     private string GetLink()
     {
-        string a = "Android: https://goo.gl/UAk3vD\n\niOS: https://goo.gl/TSb1m2";
-        return a;
+        return "Android: https://goo.gl/UAk3vD\n\niOS: https://goo.gl/TSb1m2";
     }
 
     public void OnPointerDown(PointerEventData eventData)
