@@ -280,20 +280,20 @@ public class ControllerScript : MonoBehaviour {
 		//With Tutorial Handler
 		} else if (currentlevel == 6) {
 			if (!tutorialShown) {
-				GameObject tm_tw = Instantiate (tempCanvas, Vector3.zero, Quaternion.identity);
-				tm_tw.GetComponent<tutorialScript> ().controller = this.gameObject;
+				GameObject tutorial = Instantiate (tempCanvas, Vector3.zero, Quaternion.identity);
+				tutorial.GetComponent<tutorialScript> ().controller = this.gameObject;
 			} else {
 				tutorialShown = false;
-				Transform t_tr = objcanvas.transform.GetChild (0);
-				t_tr.gameObject.SetActive (true);
-				t_tr.GetComponent<WarningScript> ().mytext = startmessage;
-				t_tr.GetComponent<WarningScript> ().WEnabled (72);
+				Transform warning = objcanvas.transform.GetChild (0);
+				warning.gameObject.SetActive (true);
+				warning.GetComponent<WarningScript> ().mytext = startmessage;
+				warning.GetComponent<WarningScript> ().WEnabled (72);
 			}
 		} else {//Same Level as above
-			Transform t_tr = objcanvas.transform.GetChild (0);
-			t_tr.gameObject.SetActive (true);
-			t_tr.GetComponent<WarningScript> ().mytext = startmessage;
-			t_tr.GetComponent<WarningScript> ().WEnabled (72);
+			Transform warning = objcanvas.transform.GetChild (0);
+			warning.gameObject.SetActive (true);
+			warning.GetComponent<WarningScript> ().mytext = startmessage;
+			warning.GetComponent<WarningScript> ().WEnabled (72);
 		}
 	}
 	public Vector3 Placer(GameObject obj_pl){
@@ -981,7 +981,7 @@ public class ControllerScript : MonoBehaviour {
 		}
 	}
 
-	public void LevelLost(string IsSuccess){
+	public void LevelLost(string outcome){
 		// Guards against repeated calls, such as FixedUpdate seeing no lives on several frames.
 		// GenerateLevel and the endless setup clear this flag again.
 		if (!LevelLostCalled) {
@@ -991,7 +991,7 @@ public class ControllerScript : MonoBehaviour {
 			
 			//Ads
 			if (objstart.GAMEMODE == 1) {
-				if (IsSuccess == "success" || IsSuccess == "finished")
+				if (outcome == "success" || outcome == "finished")
 					ToShowAds -= 30;
 				else
 					ToShowAds -= 20;
@@ -1033,7 +1033,7 @@ public class ControllerScript : MonoBehaviour {
 				gameover.transform.GetChild (7).gameObject.SetActive (true);
 				gameover.transform.GetChild (8).gameObject.SetActive (true);
 
-				if (IsSuccess == "fail") {//fail was called
+				if (outcome == "fail") {//fail was called
 					GameAnalytics.NewProgressionEvent (GAProgressionStatus.Fail, LEVEL.ToString ());
 					// On a fail, LASTLEVEL only moves forward and stays below MAXLEVELS.
 					if (LEVEL > objstart.LASTLEVEL && LEVEL < MAXLEVELS) {

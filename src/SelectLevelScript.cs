@@ -105,10 +105,10 @@ public class SelectLevelScript : MonoBehaviour, IPointerDownHandler {
     {
         if (KBoard != null && KBoard.done)
         {
-            int dummy;
+            int typed;
             // Empty or non-numeric text falls back to the current level, which then still has to
             // pass the range check.
-            int indexlvl = (int.TryParse(KBoard.text, out dummy)) ? dummy : objstart.CURRENTLEVEL;
+            int indexlvl = (int.TryParse(KBoard.text, out typed)) ? typed : objstart.CURRENTLEVEL;
             // Accepts only levels from 1 up to both the last unlocked level and MAXLEVELS;
             // anything else just re-enables clicks.
             if (indexlvl <= objstart.LASTLEVEL && indexlvl > 0 && indexlvl <= ControllerScript.MAXLEVELS)

@@ -38,17 +38,17 @@ public class ShareScript : MonoBehaviour, IPointerDownHandler {
 
     string ShareMessage()
     {
-        string kod;
+        string message;
         // The main scene or game mode 0 shares the high score; otherwise the current level.
         if (SceneManager.GetActiveScene().name == "main" || objstart.GAMEMODE == 0)
         {
-            kod = GetMessageLang(1);
+            message = GetMessageLang(1);
         }
         else
         {
-            kod = GetMessageLang(2);
+            message = GetMessageLang(2);
         }
-        return kod;
+        return message;
     }
 
     private string GetMessageLang(int Choose)

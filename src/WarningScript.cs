@@ -43,22 +43,22 @@ public class WarningScript : MonoBehaviour {
 		Triangle.transform.localPosition = new Vector3 (warningtext.transform.position.x - widthofrect * 0.5f + Triangle.GetComponent<Image> ().sprite.rect.width / 2f,
 			warningtext.transform.position.y - heightofrect * 0.6f - Triangle.GetComponent<Image> ().sprite.rect.height / 2f, 0f);
 		if (!IsCalledDif) {
-			Invoke ("A1", 2f);
+			Invoke ("StartLevel", 2f);
 		} else {
 			warningtext.GetComponent<Text> ().fontSize = 52;
-			Invoke ("A2", 2f);
+			Invoke ("LoadMenu", 2f);
 		}
 		// Background is 20% larger than the text area.
 		warner.GetComponent<RectTransform> ().sizeDelta = new Vector2 (widthofrect*1.2f, heightofrect*1.2f);
 	}
 
-	void A1 ()
+	void StartLevel ()
 	{
 		gameObject.SetActive (false);
 		controller.GetComponent<ControllerScript> ().GenerateLevel (ControllerScript.typecopy, ControllerScript.LEVEL, ControllerScript.countercopy, new float[]{ ControllerScript.v_ratecopy, ControllerScript.v_fcopy, ControllerScript.v_rcopy }, ControllerScript.timecopy, ControllerScript.allowedcode, ControllerScript.sidecopy, ControllerScript.chancearraycopy, "w");
 	}
 
-	void A2(){
+	void LoadMenu(){
 		SceneManager.LoadScene (0);
 	}
 

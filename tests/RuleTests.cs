@@ -27,7 +27,7 @@ public class RuleTests : GameTest
 	{
 		ControllerScript c = Game();
 		GameObject warning = Player.Find("Warning");
-		warning.GetComponent<WarningScript>().CancelInvoke("A1");
+		warning.GetComponent<WarningScript>().CancelInvoke("StartLevel");
 		warning.SetActive(false);
 		c.GenerateLevel(type, level, count, new[] { rate, rate, 1f }, timer, code, 50, weights, "w");
 		Player.Wait(2);
