@@ -45,7 +45,6 @@ public class WarningScript : MonoBehaviour {
 		if (!IsCalledDif) {
 			Invoke ("StartLevel", 2f);
 		} else {
-			warningtext.GetComponent<Text> ().fontSize = 52;
 			Invoke ("LoadMenu", 2f);
 		}
 		// Background is 20% larger than the text area.
